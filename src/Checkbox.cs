@@ -1,0 +1,11 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class Checkbox : MonoBehaviour
+{
+	public bool @checked;
+	public string checkedSprite;
+	public string uncheckedSprite;
+	public string productCode;
+}
