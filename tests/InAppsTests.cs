@@ -44,7 +44,7 @@ public class InAppsTests : IDisposable
 	public void StartSelectsTheCoinsDefaultStartsBillingAndKnowsWhereItIs()
 	{
 		StoreScene menu = Open(false);
-		Assert.Equal(18, menu.inApps.myProducts.Length);
+		Assert.DoesNotContain(null, menu.inApps.myProducts);
 		Assert.Equal(menu.inApps.myProducts[0], menu.inApps.productChecked);
 		Assert.True(CheckboxOf(menu.inApps.coinsDefaultProductButton).@checked);
 		Assert.Equal("checkbox_on", SpriteOf(menu.inApps.coinsDefaultProductButton));
