@@ -44,7 +44,7 @@ public class InAppsTests : IDisposable
 	public void StartSelectsTheCoinsDefaultStartsBillingAndKnowsWhereItIs()
 	{
 		StoreScene menu = Open(false);
-		Assert.DoesNotContain(null, menu.inApps.myProducts);
+		Assert.All(menu.inApps.myProducts, product => Assert.False(string.IsNullOrEmpty(product)));
 		Assert.Equal(menu.inApps.myProducts[0], menu.inApps.productChecked);
 		Assert.True(CheckboxOf(menu.inApps.coinsDefaultProductButton).@checked);
 		Assert.Equal("checkbox_on", SpriteOf(menu.inApps.coinsDefaultProductButton));
