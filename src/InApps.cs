@@ -495,22 +495,12 @@ public class InApps : MonoBehaviour
 	public virtual void ShowCoinsMenu()
 	{
 		showingCoinsMenu = true;
-		int showpublicity = -1;
-		Vector3 showpublicity1 = coinsMenu.transform.localPosition;
-		float showpublicity3;
-		Vector3 showpublicity4;
-		showpublicity3 = showpublicity;
-		showpublicity1.z = showpublicity3;
-		showpublicity4 = showpublicity1;
-		coinsMenu.transform.localPosition = showpublicity4;
-		int hidepublicity = 5;
-		Vector3 hidepublicity1 = gemsMenu.transform.localPosition;
-		float hidepublicity3;
-		Vector3 hidepublicity4;
-		hidepublicity3 = hidepublicity;
-		hidepublicity1.z = hidepublicity3;
-		hidepublicity4 = hidepublicity1;
-		gemsMenu.transform.localPosition = hidepublicity4;
+		Vector3 coinsMenuPosition = coinsMenu.transform.localPosition;
+		coinsMenuPosition.z = -1;
+		coinsMenu.transform.localPosition = coinsMenuPosition;
+		Vector3 gemsMenuPosition = gemsMenu.transform.localPosition;
+		gemsMenuPosition.z = 5;
+		gemsMenu.transform.localPosition = gemsMenuPosition;
 		productChecked = "com.altemex.ninjaslots." + ((Checkbox)(coinsDefaultProductButton.GetComponent(typeof(Checkbox)))).productCode;
 		Debug.Log("Product here : " + productChecked);
 		this.CheckboxPurchase(coinsDefaultProductButton);
@@ -521,22 +511,12 @@ public class InApps : MonoBehaviour
 	public virtual void ShowGemsMenu()
 	{
 		showingCoinsMenu = false;
-		int showpublicity = 5;
-		Vector3 showpublicity1 = coinsMenu.transform.localPosition;
-		float showpublicity3;
-		Vector3 showpublicity4;
-		showpublicity3 = showpublicity;
-		showpublicity1.z = showpublicity3;
-		showpublicity4 = showpublicity1;
-		coinsMenu.transform.localPosition = showpublicity4;
-		int hidepublicity = -1;
-		Vector3 hidepublicity1 = gemsMenu.transform.localPosition;
-		float hidepublicity3;
-		Vector3 hidepublicity4;
-		hidepublicity3 = hidepublicity;
-		hidepublicity1.z = hidepublicity3;
-		hidepublicity4 = hidepublicity1;
-		gemsMenu.transform.localPosition = hidepublicity4;
+		Vector3 coinsMenuPosition = coinsMenu.transform.localPosition;
+		coinsMenuPosition.z = 5;
+		coinsMenu.transform.localPosition = coinsMenuPosition;
+		Vector3 gemsMenuPosition = gemsMenu.transform.localPosition;
+		gemsMenuPosition.z = -1;
+		gemsMenu.transform.localPosition = gemsMenuPosition;
 		productChecked = "com.altemex.ninjaslots." + ((Checkbox)(gemsDefaultProductButton.GetComponent(typeof(Checkbox)))).productCode;
 		Debug.Log("Product here : " + productChecked);
 		this.CheckboxPurchase(gemsDefaultProductButton);
