@@ -41,12 +41,12 @@ public class InApps : MonoBehaviour
 		myProducts[15] = "com.altemex.ninjaslots.bundle.1.99";
 		myProducts[16] = "com.altemex.ninjaslots.bundle.4.99";
 		myProducts[17] = "com.altemex.ninjaslots.bundle.9.99";
-		if ((GameManager)(this.GetComponent(typeof(GameManager))))
+		if (this.GetComponent(typeof(GameManager)))
 		{
 			gameManager = (GameManager)(this.GetComponent(typeof(GameManager)));
 			ingame = true;
 		}
-		else if ((MainMenu)(this.GetComponent(typeof(MainMenu))))
+		else if (this.GetComponent(typeof(MainMenu)))
 		{
 			mainMenu = (MainMenu)(this.GetComponent(typeof(MainMenu)));
 		}
